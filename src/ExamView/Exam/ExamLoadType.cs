@@ -1,0 +1,8 @@
+namespace ExamView.Exam
+{
+    public enum ExamLoadType
+    {
+        Normal,
+        RecoveryMode
+    }
+}

@@ -1,0 +1,7 @@
+namespace ExamView.Exam
+{
+    public enum ExamMode
+    {
+        MySingleton
+    }
+}

@@ -1,0 +1,7 @@
+namespace MyLibrary.Models
+{
+    public class AppMetaData
+    {
+        public string AppVersion;
+    }
+}

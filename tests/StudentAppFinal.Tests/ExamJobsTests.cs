@@ -76,9 +76,9 @@ namespace StudentAppFinal.Tests
             return server.progress.TryGetValue(roll, out record) && record[0] == attempts;
         }
 
-        internal static void Choose(ExamScreen screen, int question, int option)
+        internal static RadioButton Option(ExamScreen screen, int question, int option)
         {
-            screen.Controls.OfType<FlowLayoutPanel>().Single().Controls[question].Controls.OfType<RadioButton>().ElementAt(option - 1).Checked = true;
+            return screen.Controls.OfType<FlowLayoutPanel>().Single().Controls[question].Controls.OfType<RadioButton>().ElementAt(option - 1);
         }
 
         [Fact]
@@ -125,7 +125,7 @@ namespace StudentAppFinal.Tests
             Login("1002", "8765", LoginType.Normal);
             Assert.False(Screen.submitExamButton.Enabled);
             Screen.timeLeft_seconds = 901;
-            Choose(Screen, 0, 3);
+            Option(Screen, 0, 3).Checked = true;
             string attempts = Screen.converAttemptsIntoString();
             PumpUntil(() => Sent("1002", attempts));
             Assert.Equal(new[] { attempts, "900" }, server.progress["1002"]);
@@ -165,7 +165,7 @@ namespace StudentAppFinal.Tests
         public void Recovery_RestoresOrderAnswersAndTimeLeft()
         {
             Login("1001", "4321", LoginType.Normal);
-            Choose(Screen, 1, 2);
+            Option(Screen, 1, 2).Checked = true;
             string attempts = Screen.converAttemptsIntoString();
             PumpUntil(() => Sent("1001", attempts));
             ExamScreen.examTimer.Stop();
@@ -173,7 +173,7 @@ namespace StudentAppFinal.Tests
             Login("1001", "4321", LoginType.Recovery);
             Assert.Equal(attempts, Screen.converAttemptsIntoString());
             Assert.Equal(int.Parse(server.progress["1001"][1]), Screen.timeLeft_seconds);
-            Assert.True(Screen.Controls.OfType<FlowLayoutPanel>().Single().Controls[1].Controls.OfType<RadioButton>().ElementAt(1).Checked);
+            Assert.True(Option(Screen, 1, 2).Checked);
         }
 
         [Fact]
@@ -235,7 +235,7 @@ namespace StudentAppFinal.Tests
             Assert.Equal("3:1,2:0,1:0,", SubmissionsManager.Instance.attempts);
 
             ExamScreen.studentAction_time = 50;
-            ExamJobsTests.Choose(screen, 1, 3);
+            ExamJobsTests.Option(screen, 1, 3).Checked = true;
             Assert.Equal("3:1,2:3,1:0,", screen.converAttemptsIntoString());
             Assert.Equal(screen.converAttemptsIntoString(), SubmissionsManager.Instance.attempts);
             Assert.Equal(0, ExamScreen.studentAction_time);

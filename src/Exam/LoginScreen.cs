@@ -68,7 +68,10 @@ namespace StudentAppFinal.Exam
             student.paperDecryptionKey = info[6];
             student.PaperFileName = info[7];
 
-            ClockManager.Instance.InitlizeTimer();
+            if (!ClockManager.Instance.InitlizeTimer())
+            {
+                return;
+            }
             if (type == LoginType.Normal)
             {
                 ExamManager.Instance.NormalLoad(ExamManager.Instance.DownloadPaper());

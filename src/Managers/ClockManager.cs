@@ -39,10 +39,14 @@ namespace StudentAppFinal.Managers
             }
         }
 
-        public void InitlizeTimer()
+        public bool InitlizeTimer()
         {
 
             string time = GetTimeFromServer();
+            if (time == null)
+            {
+                return false;
+            }
             string[] temp1 = time.Split(':');
             hours = Int32.Parse(temp1[0]);
             mints = Int32.Parse(temp1[1]);
@@ -57,6 +61,7 @@ namespace StudentAppFinal.Managers
                 clock.Start();
             }
 
+            return true;
         }
 
         public void StopClock()

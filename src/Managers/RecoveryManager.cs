@@ -50,7 +50,10 @@ namespace StudentAppFinal.Managers
                     if (paper != null)
                     {
                         paper = QuestionArrangement(recoverString, paper);
-                        ExamManager.Instance.LoadFromNetwork(paper, paperTime);
+                        if (paper != null)
+                        {
+                            ExamManager.Instance.LoadFromNetwork(paper, paperTime);
+                        }
                     }
 
                 }
@@ -62,9 +65,9 @@ namespace StudentAppFinal.Managers
 
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
-                MessageBox.Show("Recovery Server is not Running. Ask VALVOVAN Adminstration to Turn on the Recovery Server ", "Failed Message", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ex is CommunicationException || ex is TimeoutException ? "Recovery Server is not Running. Ask VALVOVAN Adminstration to Turn on the Recovery Server " : "Recovery Failed: " + ex.Message, "Failed Message", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             return false;
@@ -97,6 +100,7 @@ namespace StudentAppFinal.Managers
             catch (Exception ex)
             {
                 MessageBox.Show(ex.StackTrace + "  " + ex.Message);
+                return null;
             }
             return p;
 

@@ -76,6 +76,21 @@ namespace StudentAppFinal.Tests
             return server.progress.TryGetValue(roll, out record) && record[0] == attempts;
         }
 
+        // Acts on the next modal window (a message box or the submit window) as the user would, then closes it.
+        static void OnDialog(Action<Form> act)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                if (dialog == null) return;
+                timer.Stop();
+                act(dialog);
+                dialog.Close();
+            };
+            timer.Start();
+        }
+
         internal static RadioButton Option(ExamScreen screen, int question, int option)
         {
             return screen.Controls.OfType<FlowLayoutPanel>().Single().Controls[question].Controls.OfType<RadioButton>().ElementAt(option - 1);
@@ -96,8 +111,12 @@ namespace StudentAppFinal.Tests
         [Fact]
         public void Clock_TakesTheServersTime()
         {
-            ClockManager.Instance.InitlizeTimer();
+            Assert.True(ClockManager.Instance.InitlizeTimer());
             Assert.InRange((TimeSpan.Parse(ClockManager.Instance.GetTime()) - DateTime.Now.TimeOfDay).TotalSeconds, -2, 1);
+
+            Config.Instance.Server_IP = "[::1]";
+            OnDialog(box => { });
+            Assert.False(ClockManager.Instance.InitlizeTimer());
         }
 
         [Fact]
@@ -144,16 +163,7 @@ namespace StudentAppFinal.Tests
         {
             Login("1001", "4321", LoginType.Normal);
             server.results.Remove("1001");
-            System.Windows.Forms.Timer confirm = new System.Windows.Forms.Timer { Interval = 100 };
-            confirm.Tick += (s, e) =>
-            {
-                SubmitExamScreen submit = Application.OpenForms.OfType<SubmitExamScreen>().FirstOrDefault();
-                if (submit == null) return;
-                confirm.Stop();
-                submit.Controls.OfType<Button>().Single().PerformClick();
-                submit.Close();
-            };
-            confirm.Start();
+            OnDialog(submit => submit.Controls.OfType<Button>().Single().PerformClick());
             Screen.submitExamButton.Enabled = true;
             Screen.submitExamButton.PerformClick();
 
@@ -174,6 +184,11 @@ namespace StudentAppFinal.Tests
             Assert.Equal(attempts, Screen.converAttemptsIntoString());
             Assert.Equal(int.Parse(server.progress["1001"][1]), Screen.timeLeft_seconds);
             Assert.True(Option(Screen, 1, 2).Checked);
+
+            server.progress["1001"] = new[] { "9:1," + attempts, "500" };
+            OnDialog(box => { });
+            Login("1001", "4321", LoginType.Recovery);
+            Assert.Null(Screen);
         }
 
         [Fact]

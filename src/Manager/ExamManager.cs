@@ -160,6 +160,7 @@ namespace StudentAppFinal.Manager
                     ExamScreen.examTimer.Stop();
                 }
 
+                subWindow.Dispose();
             }
 
         }
@@ -191,6 +192,7 @@ namespace StudentAppFinal.Manager
                 ExamView.ExamUtilities.RequestTime = new DateTimeOffset(DateTime.Now);
 
                 Byte[] rrs = client.GetPaperBytes(MyConfiguration.TOKEN, Utilities.myIP(),combId, combDay, combSession);
+                client.Close();
 
                 if (rrs == null)
                 {

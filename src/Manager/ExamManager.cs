@@ -76,8 +76,7 @@ namespace StudentAppFinal.Manager
 
             TimeSpan start = TimeSpan.Parse(StudentInfoModel.Instance.PaperStartTime);
             TimeSpan end = TimeSpan.Parse(ClockManager.Instance.GetTime());
-            double diffInSeconds = end.TotalSeconds - start.TotalSeconds;
-            return (int)diffInSeconds;
+            return (int)(end.TotalSeconds - start.TotalSeconds);
         }
 
         private void TimerWorking()
@@ -191,21 +190,19 @@ namespace StudentAppFinal.Manager
 
                 ExamView.ExamUtilities.RequestTime = new DateTimeOffset(DateTime.Now);
 
-                Byte[] rrs = client.GetPaperBytes(MyConfiguration.TOKEN, Utilities.myIP(),combId, combDay, combSession);
+                byte[] paperBytes = client.GetPaperBytes(MyConfiguration.TOKEN, Utilities.myIP(),combId, combDay, combSession);
                 client.Close();
 
-                if (rrs == null)
+                if (paperBytes == null)
                 {
                     return null;
                 }
 
                 ExamView.ExamUtilities.ResponseTime = new DateTimeOffset(DateTime.Now);
 
-                MemoryStream stream = new MemoryStream(rrs);
+                MemoryStream stream = new MemoryStream(paperBytes);
                 
-                Paper p = Utilities.randomizedPaper(Utilities.DeserializePaper(Utilities.DecrypMemoryStream(stream, StudentInfoModel.Instance.paperDecryptionKey)));
-
-                return p;
+                return Utilities.randomizedPaper(Utilities.DeserializePaper(Utilities.DecrypMemoryStream(stream, StudentInfoModel.Instance.paperDecryptionKey)));
             }
             catch (Exception e)
             {

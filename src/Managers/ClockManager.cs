@@ -96,11 +96,10 @@ namespace StudentAppFinal.Managers
                 BasicHttpBinding binding = new BasicHttpBinding();
                 EndpointAddress addr = new EndpointAddress("http://" + ExamViewLibrary.Models.Config.Instance.Server_IP + ":" + MyConfiguration.Server_PORT.ToString() + "/GeneralService/");
                 ServerGeneralServiceClient client = new ServerGeneralServiceClient(binding, addr);
-                string time = client.getTime(MyConfiguration.TOKEN);
-                return time;
+                return client.getTime(MyConfiguration.TOKEN);
             }
             catch {
-                MessageBox.Show("Failed to Get Time from Server. The server is offline or your app version is old", "Error Message", MessageBoxButtons.OK, MessageBoxIcon.Error); ;
+                MessageBox.Show("Failed to Get Time from Server. The server is offline or your app version is old", "Error Message", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             return null;
         }

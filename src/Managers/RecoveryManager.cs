@@ -92,7 +92,7 @@ namespace StudentAppFinal.Managers
                     int questionId = int.Parse(attemptsData[0]);
                     int status = int.Parse(attemptsData[1]);
 
-                    Question q = paper.Questions.Find((Question) => Question.id == questionId);
+                    Question q = paper.Questions.Find(question => question.id == questionId);
                     q.status = status;
                     p.Questions.Add(q);
                 }

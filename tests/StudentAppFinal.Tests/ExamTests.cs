@@ -24,10 +24,10 @@ using Xunit;
 
 namespace StudentAppFinal.Tests
 {
-    // The exam jobs run against the stand-in server (stubs/ExamServer) started in this process.
-    public class ExamJobsTests : IDisposable
+    // These tests run the exam screens against the stand-in server (stubs/ExamServer) started in this process.
+    public class ExamServerTests : IDisposable
     {
-        static ExamJobsTests()
+        static ExamServerTests()
         {
             WindowsFormsSynchronizationContext.AutoInstall = false; // as Program.Main
         }
@@ -35,9 +35,9 @@ namespace StudentAppFinal.Tests
         static readonly ExamServer.ExamServer server = ExamServer.ExamServer.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.xml"));
         readonly MasterWindow window = new MasterWindow();
 
-        public ExamJobsTests()
+        public ExamServerTests()
         {
-            Config.Instance.Server_IP = "127.0.0.1";
+            Config.Instance.Server_IP = ExamServer.ExamServer.Address;
             window.Show();
         }
 
@@ -208,7 +208,7 @@ namespace StudentAppFinal.Tests
             Assert.False(register.isRegisterd(MyConfiguration.TOKEN, "another computer"));
             Assert.True(invigilator.Authenticated(MyConfiguration.TOKEN, "2468", "B1"));
             Assert.False(invigilator.Authenticated(MyConfiguration.TOKEN, "2468", "B2"));
-            Assert.Equal("127.0.0.1", paper.GetServerIP(MyConfiguration.TOKEN));
+            Assert.Equal(ExamServer.ExamServer.Address, paper.GetServerIP(MyConfiguration.TOKEN));
         }
 
         [Fact]
@@ -250,7 +250,7 @@ namespace StudentAppFinal.Tests
             Assert.Equal("3:1,2:0,1:0,", SubmissionsManager.Instance.attempts);
 
             ExamScreen.studentAction_time = 50;
-            ExamJobsTests.Option(screen, 1, 3).Checked = true;
+            ExamServerTests.Option(screen, 1, 3).Checked = true;
             Assert.Equal("3:1,2:3,1:0,", screen.converAttemptsIntoString());
             Assert.Equal(screen.converAttemptsIntoString(), SubmissionsManager.Instance.attempts);
             Assert.Equal(0, ExamScreen.studentAction_time);
